@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ArticleToneType {
+    Scary = 0,
+    Angry = 1,
+    Blame = 2
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArticleScriptableObject : ScriptableObject
+{
+    public ArticleToneType articleToneType;
+}

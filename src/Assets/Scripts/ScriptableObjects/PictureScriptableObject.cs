@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "New PictureObject", menuName = "ArticleComponentObjects/PictureObject")]
+public class PictureScriptableObject : ArticleScriptableObject
+{
+    public Sprite picture;
+}
