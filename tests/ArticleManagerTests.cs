@@ -56,7 +56,7 @@ public class ArticleManagerTests
             Pick(_data.articlePictures, _articles.pictureTone, rightTone));
     }
 
-    private static int Pick<T>(List<T> dealt, ArticleToneType wanted, bool rightTone) where T : ArticleScriptableObject
+    internal static int Pick<T>(List<T> dealt, ArticleToneType wanted, bool rightTone) where T : ArticleScriptableObject
     {
         return dealt.FindIndex(asset => (asset.articleToneType == wanted) == rightTone);
     }
