@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
         Self
     }
 
@@ -50,8 +49,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
         {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            rotation = relativeTo == Space.Self ? rotation * turn : turn * rotation;
+            rotation = rotation * Quaternion.AngleAxis(angle, axis);
         }
     }
 

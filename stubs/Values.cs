@@ -165,11 +165,6 @@ namespace UnityEngine
         {
             return Math.Clamp(value, min, max);
         }
-
-        public static int RoundToInt(float value)
-        {
-            return (int)Math.Round(value);
-        }
     }
 
     public static class Random
