@@ -21,7 +21,7 @@ public class ArticleManagerTests
     [Test]
     public void DealsThreeDistinctOfEachKindWithEachWantedToneAmongThem()
     {
-        Assert.That(_articles.titleOptions, Is.Unique.And.EqualTo(_data.articleTiles.Select(title => title.title)));
+        Assert.That(_articles.titleOptions, Is.Unique.And.EqualTo(_data.articleTitles.Select(title => title.title)));
         Assert.That(_articles.pictureOptions, Is.Unique.And.EqualTo(_data.articlePictures.Select(picture => picture.picture)));
         Assert.That(_data.articleKeyword, Is.Unique.And.Count.EqualTo(3));
         for (int i = 0; i < 3; i++)
@@ -30,7 +30,7 @@ public class ArticleManagerTests
             Assert.That(content.keywords.Select(keyword => "<b>" + keyword + "</b>"), Has.All.Matches<string>(_articles.articleOptions[i].Contains));
         }
 
-        Assert.That(_data.articleTiles.Select(title => title.articleToneType), Does.Contain(_articles.titleTone));
+        Assert.That(_data.articleTitles.Select(title => title.articleToneType), Does.Contain(_articles.titleTone));
         Assert.That(_data.articleKeyword.Select(content => content.articleToneType), Does.Contain(_articles.articleTone));
         Assert.That(_data.articlePictures.Select(picture => picture.articleToneType), Does.Contain(_articles.pictureTone));
     }
@@ -51,7 +51,7 @@ public class ArticleManagerTests
 
     private void Complete(bool rightTone)
     {
-        _articles.CompletedArticle(Pick(_data.articleTiles, _articles.titleTone, rightTone),
+        _articles.CompletedArticle(Pick(_data.articleTitles, _articles.titleTone, rightTone),
             Pick(_data.articleKeyword, _articles.articleTone, rightTone),
             Pick(_data.articlePictures, _articles.pictureTone, rightTone));
     }

@@ -151,7 +151,7 @@ public class GameTests
     {
         LoadArticleData dealt = Dealt();
         _game.Command("headline");
-        _game.Command("drag " + ArticleManagerTests.Pick(dealt.articleTiles, _articles.titleTone, rightTone) + " header");
+        _game.Command("drag " + ArticleManagerTests.Pick(dealt.articleTitles, _articles.titleTone, rightTone) + " header");
         _game.Command("content");
         _game.Command("drag " + ArticleManagerTests.Pick(dealt.articleKeyword, _articles.articleTone, rightTone) + " content");
         _game.Command("picture");

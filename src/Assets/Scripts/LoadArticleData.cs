@@ -7,7 +7,7 @@ public class LoadArticleData : MonoBehaviour
     private List<PictureScriptableObject> pictureList;
     private List<KeywordScriptableObject> keywordList;
 
-    public List<TitleScriptableObject> articleTiles { get; private set; } = new List<TitleScriptableObject>();
+    public List<TitleScriptableObject> articleTitles { get; private set; } = new List<TitleScriptableObject>();
     public List<PictureScriptableObject> articlePictures { get; private set; } = new List<PictureScriptableObject>();
     public List<KeywordScriptableObject> articleKeyword { get; private set; } = new List<KeywordScriptableObject>();
 
@@ -47,7 +47,7 @@ public class LoadArticleData : MonoBehaviour
     public string[] GenerateNewTitles()
     {
         string[] newTitle = new string[3];
-        articleTiles.Clear();
+        articleTitles.Clear();
 
         List<int> usedIndexes = new List<int>();
 
@@ -64,11 +64,11 @@ public class LoadArticleData : MonoBehaviour
             usedIndexes.Add(rand_index);
 
             newTitle[i] = titleList[rand_index].title;
-            articleTiles.Add(titleList[rand_index]);
+            articleTitles.Add(titleList[rand_index]);
         }
 
         int randTone = Random.Range(0,3);
-        ArticleManager.Instance.titleTone = articleTiles[randTone].articleToneType;
+        ArticleManager.Instance.titleTone = articleTitles[randTone].articleToneType;
 
         return newTitle;
     }
@@ -144,7 +144,7 @@ public class LoadArticleData : MonoBehaviour
 
     public ArticleToneType UsedTitleObject(int _index)
     { 
-        return articleTiles[_index].articleToneType;
+        return articleTitles[_index].articleToneType;
     }
 
     public ArticleToneType UsedPictureObject(int _index)
