@@ -25,22 +25,19 @@ public class LoadArticleData : MonoBehaviour
         titleList = new List<TitleScriptableObject>();
         foreach (var titleScriptableObject in titleScriptableObjects)
         {
-            TitleScriptableObject title = (TitleScriptableObject)titleScriptableObject;
-            titleList.Add(title);
+            titleList.Add((TitleScriptableObject)titleScriptableObject);
         }
 
         pictureList = new List<PictureScriptableObject>();
         foreach(var pictureScriptableObject in pictureScriptableObjects)
         { 
-            PictureScriptableObject pic = (PictureScriptableObject)pictureScriptableObject;
-            pictureList.Add(pic);
+            pictureList.Add((PictureScriptableObject)pictureScriptableObject);
         }
 
         keywordList = new List<KeywordScriptableObject>();
         foreach(var keywordScriptableObject in keywordScriptableObjects)
         { 
-            KeywordScriptableObject keyWord = (KeywordScriptableObject)keywordScriptableObject;
-            keywordList.Add(keyWord);
+            keywordList.Add((KeywordScriptableObject)keywordScriptableObject);
         }
     }
 
