@@ -55,7 +55,7 @@ public class ArticleConstructionPanel : UIPanel
             return;
         }
 
-        _levelTimer -= 1 * Time.deltaTime;
+        _levelTimer -= Time.deltaTime;
 
         _postArticleButton.SetActive(_article.FeatureCount >= 3);
     }

@@ -16,7 +16,7 @@ public class ScoreWidget : UIWidget
 
     private void Update()
     {
-        _updateTime += 1 * Time.deltaTime;
+        _updateTime += Time.deltaTime;
 
         if (_updateTime >= _updateInterval)
         {
